@@ -1,0 +1,36 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using System.Collections.Generic;
+
+namespace ChannelLibrary
+{
+    public class XMLChannelComparer : IComparer
+    {
+        public int Compare(object a, object b)
+        {
+            XMLChannel channel1 = (XMLChannel)((ListViewItem)a).Tag;
+            XMLChannel channel2 = (XMLChannel)((ListViewItem)b).Tag;
+
+            if ((channel1.Country.ToUpper() == "USA") && (channel2.Country.ToUpper() != "USA"))
+                return -1;
+            else if ((channel2.Country.ToUpper() == "USA") && (channel1.Country.ToUpper() != "USA"))
+                return 1;
+
+            int result = channel1.Country.ToString().CompareTo(channel2.Country.ToString());
+            if (result == 0)
+                return channel1.Name.ToString().CompareTo(channel2.Name.ToString());
+            else
+                return result;
+
+        }
+    }
+
+    public class XmlChannelComparer2 : IComparer<XMLChannel> 
+    {
+        public int Compare(XMLChannel x, XMLChannel y)
+        {
+          return x.Name.ToLower().ToString().CompareTo(y.Name.ToLower().ToString());
+       }
+    }
+}
