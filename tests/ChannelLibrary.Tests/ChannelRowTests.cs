@@ -78,6 +78,7 @@ namespace ChannelLibrary.Tests
             channels.Sort(new XmlChannelComparer2());
 
             Assert.Equal(new[] { "Arte", "BBC", "cnn" }, channels.Select(c => c.Name));
+            Assert.Equal(0, new XmlChannelComparer2().Compare(channels[2], Sample.Channel("USA", "CNN", ChannelType.Television)));
         }
     }
 }

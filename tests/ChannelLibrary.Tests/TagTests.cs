@@ -60,6 +60,7 @@ namespace ChannelLibrary.Tests
             tags.Sort(new XmlTagComparer());
 
             Assert.Equal(new[] { "ard", "ZDF", "Alpha", "zulu" }, tags.Select(t => t.TagChannelName));
+            Assert.Equal(0, new XmlTagComparer().Compare(tags[0], Sample.Tag(ChannelType.Television, "ARD", ChannelTag.Dead)));
         }
 
         [Fact]
