@@ -11,7 +11,9 @@ namespace ChannelLibrary.Tests
     {
         private static List<XMLChannel> TwoChannels()
         {
-            XMLChannel radio = Sample.Channel("France", "Radio, Classique", ChannelType.Radio);
+            XMLChannel radio = Sample.Channel("Congo, Republic of", "Radio, Classique", ChannelType.Radio);
+            radio.Category = "Music, Talk";
+            radio.Description = "Jazz & <blues>";
             radio.Mode = ChannelPlayMode.WebBrowser;
             radio.LastAccess = new DateTime(2024, 5, 6, 7, 8, 9);
             return new List<XMLChannel> { radio, Sample.Channel("USA", "CNN", ChannelType.Television) };

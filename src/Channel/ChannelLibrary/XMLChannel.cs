@@ -182,12 +182,12 @@ namespace ChannelLibrary
 
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat("<Channel>{0}", crlf);
-            sb.AppendFormat("\t<Country>{0}</Country>{1}", chCountry, crlf);
-            sb.AppendFormat("\t<Name>{0}</Name>{1}", chName, crlf);
-            sb.AppendFormat("\t<URL>{0}</URL>{1}", chURL, crlf);
-            sb.AppendFormat("\t<Category>{0}</Category>{1}", chCategory, crlf);
-            sb.AppendFormat("\t<Description>{0}</Description>{1}", chDescription, crlf);
-            sb.AppendFormat("\t<InfoURL>{0}</InfoURL>{1}", chInfoURL, crlf);
+            sb.AppendFormat("\t<Country>{0}</Country>{1}", System.Security.SecurityElement.Escape(chCountry), crlf);
+            sb.AppendFormat("\t<Name>{0}</Name>{1}", System.Security.SecurityElement.Escape(chName), crlf);
+            sb.AppendFormat("\t<URL>{0}</URL>{1}", System.Security.SecurityElement.Escape(chURL), crlf);
+            sb.AppendFormat("\t<Category>{0}</Category>{1}", System.Security.SecurityElement.Escape(chCategory), crlf);
+            sb.AppendFormat("\t<Description>{0}</Description>{1}", System.Security.SecurityElement.Escape(chDescription), crlf);
+            sb.AppendFormat("\t<InfoURL>{0}</InfoURL>{1}", System.Security.SecurityElement.Escape(chInfoURL), crlf);
             sb.AppendFormat("\t<LastAccess>{0}</LastAccess>{1}", chLastAccess.Ticks.ToString(), crlf);
             sb.AppendFormat("\t<PlayMode>{0}</PlayMode>{1}", mode, crlf);
             sb.AppendFormat("\t<Type>{0}</Type>{1}", type, crlf);
@@ -208,10 +208,10 @@ namespace ChannelLibrary
 
 
             StringBuilder sb = new StringBuilder();
-            sb.AppendFormat(",{0},", chCountry);
+            sb.AppendFormat(",{0},", chCountry.Replace(",", ":;:"));
             sb.AppendFormat("{0},", chName.Replace(",", ":;:"));
             sb.AppendFormat("{0},", chURL.Replace(",", ":;:"));
-            sb.AppendFormat("{0},", chCategory);
+            sb.AppendFormat("{0},", chCategory.Replace(",", ":;:"));
             sb.AppendFormat("{0},", chDescription.Replace(",", ":;:"));
             sb.AppendFormat("{0},", chInfoURL.Replace(",", ":;:"));
             sb.AppendFormat("{0},", chLastAccess.Ticks.ToString());
