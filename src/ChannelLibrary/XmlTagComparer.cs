@@ -17,7 +17,7 @@ namespace ChannelLibrary
 
             int result = x.TagChannelType.ToString().CompareTo(y.TagChannelType.ToString());
             if (result == 0)
-                return x.TagChannelName.ToLower().ToString().CompareTo(y.TagChannelName.ToLower().ToString());
+                return x.TagChannelName.ToLower().CompareTo(y.TagChannelName.ToLower());
             else
                 return result;
 

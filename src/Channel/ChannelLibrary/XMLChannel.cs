@@ -118,8 +118,8 @@ namespace ChannelLibrary
             Category = fields[4].Replace(":;:", ",");//Category;
             Description = fields[5].Replace(":;:", ",");//ChannelDesc;    
             InfoURL = fields[6].Replace(":;:", ",");
-            Mode = GetChannelPlayMode(fields[8].ToString());
-            Type = GetChannelType(fields[9].ToString());
+            Mode = GetChannelPlayMode(fields[8]);
+            Type = GetChannelType(fields[9]);
 
             LastAccess = new DateTime(2000, 1, 1, 0, 0, 0);
             check = true;

@@ -17,9 +17,9 @@ namespace ChannelLibrary
             else if ((channel2.Country.ToUpper() == "USA") && (channel1.Country.ToUpper() != "USA"))
                 return 1;
 
-            int result = channel1.Country.ToString().CompareTo(channel2.Country.ToString());
+            int result = channel1.Country.CompareTo(channel2.Country);
             if (result == 0)
-                return channel1.Name.ToString().CompareTo(channel2.Name.ToString());
+                return channel1.Name.CompareTo(channel2.Name);
             else
                 return result;
 
@@ -30,7 +30,7 @@ namespace ChannelLibrary
     {
         public int Compare(XMLChannel x, XMLChannel y)
         {
-          return x.Name.ToLower().ToString().CompareTo(y.Name.ToLower().ToString());
+          return x.Name.ToLower().CompareTo(y.Name.ToLower());
        }
     }
 }
